@@ -217,7 +217,7 @@ namespace MapMarkerver3
             int nLastCross = 0;
             if (nCont != 0)
             {
-                nLastCross = fnSeach_BeforCross(nCont);
+                nLastCross = fnSeach_BeforCross(nCont - 1);
             }
             gpsPathlist.Clear();
             mMainForm.GMO.Routes.Clear();
