@@ -41,10 +41,8 @@ namespace GMap.NET.WindowsForms
         public GMapRoute(List<PointLatLng> points, string name)
         {
             Points = new List<PointLatLng>(points);
-            Name = name;
         }
         public List<PointLatLng> Points { get; }
-        public string Name { get; }
         public Pen Stroke { get; set; } = Pens.Blue;
     }
 
