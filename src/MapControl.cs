@@ -220,6 +220,14 @@ namespace MapMarkerver3
                 nLastCross = fnSeach_BeforCross(nCont - 1);
             }
             gpsPathlist.Clear();
+            // The rows before nCont keep their points in the path.
+            for (int i = 1; i < nCont; i++)
+            {
+                if (mMainForm.List_View.Items[i].SubItems[2].Text != "ITAL")
+                {
+                    gpsPathlist.Add(mMainForm.GMO.Markers.ElementAt(i + 2).Position);
+                }
+            }
             mMainForm.GMO.Routes.Clear();
             for (int i = nCont; i < mMainForm.List_View.Items.Count; i++) 
             {               

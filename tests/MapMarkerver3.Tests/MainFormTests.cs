@@ -269,14 +269,16 @@ namespace MapMarkerver3.Tests
         }
 
         [Fact]
-        public void ReloadFromARowGivesItTheSameTooltipAsAWholeReload()
+        public void ReloadFromARowGivesTheSameTooltipAndPathAsAWholeReload()
         {
             Add("교차로", 300, 300);
             Add("300", 300, 200);
             Add("교차로", 300, 100);
             string whole = form.GMO.Markers[4].ToolTipText;
+            var path = form.GMO.Routes[1].Points;
             form.mMapControl.Reload(2);
             Assert.Equal(whole, form.GMO.Markers[4].ToolTipText);
+            Assert.Equal(path, form.GMO.Routes[1].Points);
         }
     }
 }
