@@ -190,7 +190,7 @@ namespace MapMarkerver3
                     if (mMainForm.nSelcetLine != -1)
                     {
                         mMainForm.G_Mark.ToolTipText = distance(float.Parse(mMainForm.G_Mark.Position.Lat.ToString()), float.Parse(mMainForm.G_Mark.Position.Lng.ToString()),
-                            float.Parse(mMainForm.List_View.Items[mMainForm.nSelcetLine].SubItems[5].Text.ToString()), float.Parse(mMainForm.List_View.Items[mMainForm.nSelcetLine].SubItems[6].Text.ToString())).ToString();
+                            float.Parse(mMainForm.List_View.Items[mMainForm.nSelcetLine].SubItems[5].Text), float.Parse(mMainForm.List_View.Items[mMainForm.nSelcetLine].SubItems[6].Text)).ToString();
                     }
                     //원 그리기
                     this.mgpol = CreateCircle(this.d_circle_R);
@@ -256,7 +256,7 @@ namespace MapMarkerver3
                        float.Parse(mMainForm.List_View.Items[i].SubItems[6].Text));
                     if (i == 0)
                     {
-                        mMainForm.GMO.Markers.ElementAt(i + 2).ToolTipText = "첫번째\r\n" + mMainForm.List_View.Items[i].SubItems[2].Text.ToString() + mMainForm.List_View.Items[i].SubItems[3].Text.ToString();
+                        mMainForm.GMO.Markers.ElementAt(i + 2).ToolTipText = "첫번째\r\n" + mMainForm.List_View.Items[i].SubItems[2].Text + mMainForm.List_View.Items[i].SubItems[3].Text;
                     }
                     else
                     {
@@ -264,19 +264,19 @@ namespace MapMarkerver3
                         // 7 and column 4 in front of the distance.
                         if (mMainForm.List_View.Items[i].SubItems[2].Text == "300" || mMainForm.List_View.Items[i].SubItems[2].Text == "150" || mMainForm.List_View.Items[i].SubItems[2].Text == "50" || mMainForm.List_View.Items[i].SubItems[2].Text == "200" || mMainForm.List_View.Items[i].SubItems[2].Text == "100")
                         {
-                            mMainForm.GMO.Markers.ElementAt(i + 2).ToolTipText = mMainForm.List_View.Items[i].SubItems[2].Text.ToString() + mMainForm.List_View.Items[i].SubItems[7].Text.ToString() + "\r\n" + mMainForm.List_View.Items[i].SubItems[4].Text.ToString() +
-                            distance(float.Parse(mMainForm.List_View.Items[nLastCross].SubItems[5].Text.ToString()), float.Parse(mMainForm.List_View.Items[nLastCross].SubItems[6].Text.ToString()),
-                            float.Parse(mMainForm.List_View.Items[i].SubItems[5].Text.ToString()), float.Parse(mMainForm.List_View.Items[i].SubItems[6].Text.ToString()));
+                            mMainForm.GMO.Markers.ElementAt(i + 2).ToolTipText = mMainForm.List_View.Items[i].SubItems[2].Text + mMainForm.List_View.Items[i].SubItems[7].Text + "\r\n" + mMainForm.List_View.Items[i].SubItems[4].Text +
+                            distance(float.Parse(mMainForm.List_View.Items[nLastCross].SubItems[5].Text), float.Parse(mMainForm.List_View.Items[nLastCross].SubItems[6].Text),
+                            float.Parse(mMainForm.List_View.Items[i].SubItems[5].Text), float.Parse(mMainForm.List_View.Items[i].SubItems[6].Text));
                         }
                         else if (mMainForm.List_View.Items[i].SubItems[2].Text == "교차로")
                         {
-                            mMainForm.GMO.Markers.ElementAt(i + 2).ToolTipText = "(" + mMainForm.List_View.Items[i].SubItems[7].Text.ToString() + ") Cross"+"\r\n" + mMainForm.List_View.Items[i].SubItems[3].Text.ToString() + mMainForm.List_View.Items[i].SubItems[4].Text.ToString() +
-                            distance(float.Parse(mMainForm.List_View.Items[nLastCross].SubItems[5].Text.ToString()), float.Parse(mMainForm.List_View.Items[nLastCross].SubItems[6].Text.ToString()), float.Parse(mMainForm.List_View.Items[i].SubItems[5].Text.ToString()), float.Parse(mMainForm.List_View.Items[i].SubItems[6].Text.ToString()));
+                            mMainForm.GMO.Markers.ElementAt(i + 2).ToolTipText = "(" + mMainForm.List_View.Items[i].SubItems[7].Text + ") Cross"+"\r\n" + mMainForm.List_View.Items[i].SubItems[3].Text + mMainForm.List_View.Items[i].SubItems[4].Text +
+                            distance(float.Parse(mMainForm.List_View.Items[nLastCross].SubItems[5].Text), float.Parse(mMainForm.List_View.Items[nLastCross].SubItems[6].Text), float.Parse(mMainForm.List_View.Items[i].SubItems[5].Text), float.Parse(mMainForm.List_View.Items[i].SubItems[6].Text));
                         }
                         else
                         {
-                            mMainForm.GMO.Markers.ElementAt(i + 2).ToolTipText = mMainForm.List_View.Items[i].SubItems[2].Text.ToString() + "\r\n" + mMainForm.List_View.Items[i].SubItems[3].Text.ToString() + mMainForm.List_View.Items[i].SubItems[4].Text.ToString() +
-                            distance(float.Parse(mMainForm.List_View.Items[nLastCross].SubItems[5].Text.ToString()), float.Parse(mMainForm.List_View.Items[nLastCross].SubItems[6].Text.ToString()), float.Parse(mMainForm.List_View.Items[i].SubItems[5].Text.ToString()), float.Parse(mMainForm.List_View.Items[i].SubItems[6].Text.ToString()));
+                            mMainForm.GMO.Markers.ElementAt(i + 2).ToolTipText = mMainForm.List_View.Items[i].SubItems[2].Text + "\r\n" + mMainForm.List_View.Items[i].SubItems[3].Text + mMainForm.List_View.Items[i].SubItems[4].Text +
+                            distance(float.Parse(mMainForm.List_View.Items[nLastCross].SubItems[5].Text), float.Parse(mMainForm.List_View.Items[nLastCross].SubItems[6].Text), float.Parse(mMainForm.List_View.Items[i].SubItems[5].Text), float.Parse(mMainForm.List_View.Items[i].SubItems[6].Text));
 
                         }
                                             
@@ -481,13 +481,13 @@ namespace MapMarkerver3
         public double strtostrdis(string str1, int nLine) 
         {
             string[] tok = str1.Split(',');
-            return distance(float.Parse(tok[0].ToString()), float.Parse(tok[1].ToString()), float.Parse(mMainForm.List_View.Items[nLine].SubItems[5].Text.ToString()), float.Parse(mMainForm.List_View.Items[nLine].SubItems[6].Text.ToString()));
+            return distance(float.Parse(tok[0]), float.Parse(tok[1]), float.Parse(mMainForm.List_View.Items[nLine].SubItems[5].Text), float.Parse(mMainForm.List_View.Items[nLine].SubItems[6].Text));
         }
         public double strtostrdis(string str1, string str2)
         {
             string[] tok1 = str1.Split(',');
             string[] tok2 = str2.Split(',');
-            return distance(float.Parse(tok1[0].ToString()), float.Parse(tok1[1].ToString()), float.Parse(tok2[0].ToString()), float.Parse(tok2[1].ToString()));
+            return distance(float.Parse(tok1[0]), float.Parse(tok1[1]), float.Parse(tok2[0]), float.Parse(tok2[1]));
         }
 
         /// <summary>
