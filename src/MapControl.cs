@@ -492,7 +492,7 @@ namespace MapMarkerver3
 
         /// <summary>
         /// Ellipsoid distance in metres with a single pass of the Vincenty series and no iteration
-        /// on lambda. Identical points return 0 early, before any division by sinSigma.
+        /// on lambda. Identical points return 0 early, before any division by sin σ.
         /// </summary>
         public double distance(double P1_latitude, double P1_longitude, double P2_latitude, double P2_longitude)
         {
@@ -517,47 +517,42 @@ namespace MapMarkerver3
             var b = 6356752.31414091; // semi-minor axis [m]
             var f = 0.0033528107; // flattening of the ellipsoid
 
-            var dLambda = radianDistanceLongitude;
-            var U1 = (1 - f) * Math.Tan(radianLat1);
-            var u_1 = Math.Atan(U1);
+            var tanU_1 = (1 - f) * Math.Tan(radianLat1);
+            var u_1 = Math.Atan(tanU_1);
             var sinU_1 = Math.Sin(u_1);
             var cosU_1 = Math.Cos(u_1);
 
-            var U2 = (1 - f) * Math.Tan(radianLat2);
-            var u_2 = Math.Atan(U2);
+            var tanU_2 = (1 - f) * Math.Tan(radianLat2);
+            var u_2 = Math.Atan(tanU_2);
             var sinU_2 = Math.Sin(u_2);
             var cosU_2 = Math.Cos(u_2);
-            var s = dLambda;
-            var cosLambda = Math.Cos(s);
+            var cosLambda = Math.Cos(radianDistanceLongitude);
 
 
-            var sinLambda = Math.Sin(s);
+            var sinLambda = Math.Sin(radianDistanceLongitude);
 
-            var sinSigma = Math.Sqrt((cosU_2 * sinLambda) * (cosU_2 * sinLambda) + (cosU_1 * sinU_2 - sinU_1 * cosU_2 * cosLambda) * (cosU_1 * sinU_2 - sinU_1 * cosU_2 * cosLambda));
-            // From this line on sinSigma holds the squared value; the later steps take Math.Sqrt
-            // of it where the plain sine is needed.
-            sinSigma = (cosU_2 * sinLambda) * (cosU_2 * sinLambda) + (cosU_1 * sinU_2 - sinU_1 * cosU_2 * cosLambda) * (cosU_1 * sinU_2 - sinU_1 * cosU_2 * cosLambda);
+            var sinSquareSigma = (cosU_2 * sinLambda) * (cosU_2 * sinLambda) + (cosU_1 * sinU_2 - sinU_1 * cosU_2 * cosLambda) * (cosU_1 * sinU_2 - sinU_1 * cosU_2 * cosLambda);
             var cosSigma = sinU_1 * sinU_2 + cosU_1 * cosU_2 * cosLambda;
-            var sigma = Math.Sqrt(sinSigma) / cosSigma;
+            var tanSigma = Math.Sqrt(sinSquareSigma) / cosSigma;
 
             var sinAlpha = 0.0;
-            if (sinSigma == 0)
+            if (sinSquareSigma == 0)
             {
                 sinAlpha = 0;
             }
             else
             {
-                sinAlpha = cosU_1 * cosU_2 * Math.Sin(s) / Math.Sqrt(sinSigma);
+                sinAlpha = cosU_1 * cosU_2 * Math.Sin(radianDistanceLongitude) / Math.Sqrt(sinSquareSigma);
             }
-            var cosSquareAlpha = 0.0;
+            var cos2SigmaM = 0.0;
             // Guards the division when cos²α is 0, as on a path along the equator.
             if ((Math.Cos(Math.Asin(sinAlpha)) * Math.Cos(Math.Asin(sinAlpha))) == 0)
             {
-                cosSquareAlpha = 0;
+                cos2SigmaM = 0;
             }
             else
             {
-                cosSquareAlpha = cosSigma - 2 * sinU_1 * sinU_2 / (Math.Cos(Math.Asin(sinAlpha)) * Math.Cos(Math.Asin(sinAlpha)));
+                cos2SigmaM = cosSigma - 2 * sinU_1 * sinU_2 / (Math.Cos(Math.Asin(sinAlpha)) * Math.Cos(Math.Asin(sinAlpha)));
             }
             
             // u² = cos²α·(a² − b²)/b²; for a route in Korea it is small, so A is close to 1 and B
@@ -567,10 +562,9 @@ namespace MapMarkerver3
             var A = 1 + u2 / 16384 * (4096 + u2 * (-768 + u2 * (320 - 175 * u2)));
            
             var B = u2 / 1024 * (256 + u2 * (-128 + u2 * (74 - 47 * u2)));
-            var deltaSigma = B * Math.Sqrt(sinSigma) * (cosSquareAlpha + B / 4 * (cosSigma * (-1 + 2 * cosSquareAlpha * cosSquareAlpha) - B / 6 * cosSquareAlpha * (-3 + 4 * sinSigma) * (-3 + 4 * cosSquareAlpha * cosSquareAlpha)));
+            var deltaSigma = B * Math.Sqrt(sinSquareSigma) * (cos2SigmaM + B / 4 * (cosSigma * (-1 + 2 * cos2SigmaM * cos2SigmaM) - B / 6 * cos2SigmaM * (-3 + 4 * sinSquareSigma) * (-3 + 4 * cos2SigmaM * cos2SigmaM)));
           
-            var s2 = b * A * (Math.Atan(sigma) - deltaSigma);
-            var distance = s2;
+            var distance = b * A * (Math.Atan(tanSigma) - deltaSigma);
             // Truncated to whole metres, so 123.9 m shows as 123.
             return Math.Truncate(distance);
         }
