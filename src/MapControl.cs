@@ -15,7 +15,7 @@ namespace MapMarkerver3
     {
         private GMapMarker G_RealBorder = null;
         public static GMapMarker G_OverMark = null;
-        private GMapMarker gMapIndex = null;
+        private GMapMarker G_EnterMark = null;
         private Pen ppen;
         private GMapPolygon mgpol = null;
         double d_circle_R = 25.0;
@@ -112,16 +112,16 @@ namespace MapMarkerver3
             }
         }
         /// <summary>
-        /// gMapIndex holds the marker under the cursor; MouseClick reads it to tell a marker click
+        /// G_EnterMark holds the marker under the cursor; MouseClick reads it to tell a marker click
         /// from a click on open map.
         /// </summary>
         public void OnMarkerEnter(GMapMarker item)
         {
-            gMapIndex = item;
+            G_EnterMark = item;
         }
         public void OnMarkerLeave(GMapMarker item)
         {
-            gMapIndex = null;
+            G_EnterMark = null;
         }
         /// <summary>
         /// Returns true only while a right-button drag is moving the grabbed marker. The text box
@@ -168,7 +168,7 @@ namespace MapMarkerver3
         {
             if (e.Button == MouseButtons.Left)
             {
-                G_OverMark = gMapIndex;
+                G_OverMark = G_EnterMark;
 
                 if (G_OverMark != null)
                 {
@@ -201,7 +201,7 @@ namespace MapMarkerver3
                 }
                
             }
-            else if (e.Button == MouseButtons.Right && gMapIndex != G_OverMark && mMainForm.GMO.Markers.ElementAt(1) != G_OverMark)
+            else if (e.Button == MouseButtons.Right && G_EnterMark != G_OverMark && mMainForm.GMO.Markers.ElementAt(1) != G_OverMark)
             {
                 G_OverMark = null;
             }
