@@ -343,7 +343,7 @@ namespace MapMarkerver3
         {
             // Hides all route tooltips except on hover; the two fixed markers are left as they
             // are.
-            for (int it = 0; it < ((mMainForm.GMO.Markers).Count-2); it++)
+            for (int it = 0; it < mMainForm.GMO.Markers.Count - 2; it++)
             {
                 mMainForm.GMO.Markers.ElementAt(it + 2).ToolTipMode = MarkerTooltipMode.OnMouseOver;
             }
@@ -450,7 +450,7 @@ namespace MapMarkerver3
         /// </summary>
         private int fnSeach_BeforCross(int nSelect) 
         {
-            int i = nSelect;
+            int i;
             for (i = nSelect; i > 0; i--) 
             {
                 if (mMainForm.List_View.Items[i].SubItems[2].Text != "ITAL") 
@@ -582,15 +582,15 @@ namespace MapMarkerver3
         {
             List<PointLatLng> circle = new List<PointLatLng>();
             radius /= 100000;
-            // π/180, so i steps through 360 points, one degree apart.
-            double r2d = 0.017453292519943295;
+            // i steps through 360 points, one degree apart.
+            double d2r = Math.PI / 180;
             for (int i = 0; i < 360; i++)
             {
-                double theta = r2d * i;
+                double theta = d2r * i;
                 var center = mMainForm.G_Mark.Position;
                 // Calculate the new position
                 double newLat = center.Lat + Math.Cos(theta) * radius;
-                double newLng = mMainForm.G_Mark.Position.Lng + Math.Sin(theta) * radius;
+                double newLng = center.Lng + Math.Sin(theta) * radius;
 
                 // Create the new point
                 PointLatLng p = new PointLatLng(newLat, newLng);
